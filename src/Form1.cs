@@ -152,7 +152,7 @@ namespace sampchg
 
 			FileInfo fi = new FileInfo(infile);
 
-			if (fi.Length < 100L)
+			if (fi.Length <= 100L)
 			{
 				Delegate_text4 fp = new Delegate_text4(txtout);
 				this.Invoke(fp, new object[] { infile + "が小さすぎ(100byte以下)" + System.Environment.NewLine });
@@ -863,9 +863,9 @@ namespace sampchg
 			if (hWavefmt[6] == 1)
 			{
 				// The history half starts as zeros, so the first outputs are the filter's response
-				// to silence. Writing starts at the first output whose last tap reaches real
-				// input. Example 160/147 with callnum 256: (24576-256)*160/147 = 26470.
-				a = (readbuffer - callnum) * cresamp_d / cresamp_f;
+				// to silence. Writing starts at the first output whose centre tap meets the first
+				// real input. Example 160/147 with callnum 256: (24576-128)*160/147 = 26610.
+				a = (readbuffer - callnum / 2) * cresamp_d / cresamp_f;
 			}
 			else if (hWavefmt[6] == 2)
 			{
@@ -1338,7 +1338,7 @@ namespace sampchg
 
 						this.infile = TextBox1.Text;
 
-						a = this.infile.Split('\\');
+						a = this.infile.Split(System.IO.Path.DirectorySeparatorChar);
 
 						if (string.IsNullOrEmpty(TextBox2.Text))
 						{
