@@ -83,6 +83,7 @@ namespace sampchg.Tests
 		public static string Write(string path, int rate, int channels, int bits, int frames, Func<int, int, double> sample)
 		{
 			int bytes = bits / 8;
+			long full = 1L << (bits - 1);
 			var w = new BinaryWriter(File.Create(path));
 			w.Write(new[] { 'R', 'I', 'F', 'F' });
 			w.Write(36 + frames * channels * bytes);
@@ -100,8 +101,8 @@ namespace sampchg.Tests
 			{
 				for (int c = 0; c < channels; c++)
 				{
-					long v = (long)Math.Round(sample(n, c) * (1L << (bits - 1)));
-					v = Math.Max(-(1L << (bits - 1)), Math.Min((1L << (bits - 1)) - 1, v));
+					long v = (long)Math.Round(sample(n, c) * full);
+					v = Math.Max(-full, Math.Min(full - 1, v));
 					if (bits == 8)
 					{
 						v += 128;
