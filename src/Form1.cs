@@ -1372,14 +1372,17 @@ namespace sampchg
 		}
 
 		/// <summary>
-		/// Force stop: aborts the worker and resets the buttons and the file index. Does nothing
-		/// unless a worker is running.
+		/// Force stop: aborts the worker, waits for it, closes its temp file streams and resets the
+		/// buttons and the file index. Does nothing unless a worker is running.
 		/// </summary>
 		private void Button2_Click_1(object sender, System.EventArgs e)
 		{
 			if (mainexe == true & Button3.Text == "中断")
 			{
 				this.mainth.Abort();
+				this.mainth.Join();
+				if (this.tempfs != null) this.tempfs.Close();
+				if (this.tempfs2 != null) this.tempfs2.Close();
 
 				Timer1.Stop();
 				Button3.Text = "中断";
@@ -1396,6 +1399,9 @@ namespace sampchg
 				// ThreadStateException.
 				this.mainth.Resume();
 				this.mainth.Abort();
+				this.mainth.Join();
+				if (this.tempfs != null) this.tempfs.Close();
+				if (this.tempfs2 != null) this.tempfs2.Close();
 
 				Timer1.Stop();
 				Button3.Text = "中断";

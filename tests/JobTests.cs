@@ -297,6 +297,8 @@ namespace sampchg.Tests
 					}
 					stop.PerformClick();
 					Assert.Equal(new object[] { "開始", true, "中断", false }, new object[] { start.Text, start.Enabled, pause.Text, pause.Enabled });
+					// The next run reopens the temp file for reading at once.
+					new FileStream("tempwav.wav", FileMode.Open, FileAccess.Read, FileShare.ReadWrite).Dispose();
 				}
 				ui["TextBox5"] = "256";
 				Assert.Contains("MMACS", ui.Run());
