@@ -877,14 +877,14 @@ namespace sampchg
 			}
 			if (hWavefmt[6] == 1)
 			{
-				// The written length follows the input length: inread frames times d/f. Example
-				// 44100 frames at 160/147 gives 48000 samples after a.
-				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f);
+				// lastindex is the last written index: a..lastindex holds inread frames times d/f.
+				// Example 44100 frames at 160/147 gives 48000 samples from a.
+				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f) - 1u;
 			}
 			else if (hWavefmt[6] == 2)
 			{
-				// Doubled for interleaved left and right.
-				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f) * 2u;
+				// Doubled for interleaved left and right, so the last written sample is a right one.
+				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f) * 2u - 1u;
 			}
 
 			if (RadioButton15.Checked)
@@ -927,7 +927,7 @@ namespace sampchg
 			temps[3] = (byte)70;
 			fs3.Write(temps, 0, 4);//"RIFF"
 
-			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a - 1L) + 44L;
+			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a + 1L) + 36L;
 			temps = System.BitConverter.GetBytes(l_read_a);
 			fs3.Write(temps, 0, 4);
 
@@ -969,7 +969,7 @@ namespace sampchg
 			temps[2] = (byte)116;
 			temps[3] = (byte)97;
 			fs3.Write(temps, 0, 4);//"data"
-			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a - 1L);
+			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a + 1L);
 			temps = System.BitConverter.GetBytes(l_read_a);
 			fs3.Write(temps, 0, 4);
 

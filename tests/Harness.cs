@@ -127,6 +127,9 @@ namespace sampchg.Tests
 			rate = BitConverter.ToInt32(b, 24);
 			bits = BitConverter.ToInt16(b, 34);
 			int bytes = bits / 8;
+			Assert.Equal(b.Length - 8, BitConverter.ToInt32(b, 4));
+			Assert.Equal(b.Length - 44, BitConverter.ToInt32(b, 40));
+			Assert.Equal(0, (b.Length - 44) % (channels * bytes));
 			int frames = BitConverter.ToInt32(b, 40) / bytes / channels;
 			var x = new double[channels][];
 			for (int c = 0; c < channels; c++)
