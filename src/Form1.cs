@@ -47,6 +47,8 @@ namespace sampchg
 
 		public FileStream tempfs;
 		public FileStream tempfs2;
+		public FileStream fs;
+		public FileStream fs3;
 
 		private System.ComponentModel.IContainer components;
 		internal System.Windows.Forms.Label Label9;
@@ -160,7 +162,19 @@ namespace sampchg
 				return;
 			}
 
-			FileStream fs = new FileStream(infile, FileMode.Open, FileAccess.Read);
+			// Every number read from the form below must parse; the rate is written into the
+			// header as an unsigned integer.
+			uint outrate = 0;
+			double setting = 0;
+			if (!uint.TryParse(TextBox3.Text, out outrate) | !double.TryParse(TextBox6.Text, out setting) | !int.TryParse(TextBox5.Text, out callnum) | (!RadioButton13.Checked & !double.TryParse(TextBox7.Text, out setting)) | (!RadioButton15.Checked & !double.TryParse(TextBox8.Text, out setting)))
+			{
+				Delegate_text4 fp = new Delegate_text4(txtout);
+				this.Invoke(fp, new object[] { infile + "の変換設定の数値がおかしい" + System.Environment.NewLine });
+				mainexe = false;
+				return;
+			}
+
+			this.fs = new FileStream(infile, FileMode.Open, FileAccess.Read);
 			byte[] hWave = new byte[16];
 			fs.Read(hWave, 0, hWave.Length);
 			if (!(hWave[0] == (byte)82) | !(hWave[1] == (byte)73) | !(hWave[2] == (byte)70) | !(hWave[3] == (byte)70) | !(hWave[8] == (byte)87) | !(hWave[9] == (byte)65) | !(hWave[10] == (byte)86) | !(hWave[11] == (byte)69) | !(hWave[12] == (byte)102) | !(hWave[13] == (byte)109) | !(hWave[14] == (byte)116) | !(hWave[15] == (byte)32))
@@ -188,10 +202,17 @@ namespace sampchg
 				mainexe = false;
 				return;
 			}
-			// Reads the rest of fmt plus the next chunk's 8-byte id and size. When that chunk is
-			// data, the stream now sits on the first sample byte.
+			// Reads the rest of fmt plus the next chunk's 8-byte id and size. Any chunk that is not
+			// data is skipped with its pad byte, so the stream then sits on the first sample byte,
+			// and samples are read up to dataend only.
 			byte[] hWavedata = new byte[fmtChunkSize - 16 + 4 + 4];
 			fs.Read(hWavedata, 0, hWavedata.Length);
+			while (!(hWavedata[hWavedata.Length - 8] == (byte)100 & hWavedata[hWavedata.Length - 7] == (byte)97 & hWavedata[hWavedata.Length - 6] == (byte)116 & hWavedata[hWavedata.Length - 5] == (byte)97) & fs.Position < fs.Length)
+			{
+				fs.Seek((System.BitConverter.ToUInt32(hWavedata, hWavedata.Length - 4) + 1L) / 2 * 2, SeekOrigin.Current);
+				fs.Read(hWavedata, hWavedata.Length - 8, 8);
+			}
+			long dataend = fs.Position + System.BitConverter.ToUInt32(hWavedata, hWavedata.Length - 4);
 
 			if (!(hWavefmt[5] == 0) | !(hWavefmt[4] == 1))
 			{//LinearPCM以外
@@ -422,6 +443,16 @@ namespace sampchg
 			{
 				b = memallocate * 41800 - 416666;
 			}
+			// Without the temp file every output stays in the buffer: the estimate plus the two
+			// flush blocks, two samples per channel more for rounding, must fit in it.
+			if (!radioButton10.Checked & soundpoint + (2.0 * readbuffer * cresamp_d / cresamp_f + 2) * hWavefmt[6] > b)
+			{
+				fs.Close();
+				Delegate_text4 fp = new Delegate_text4(txtout);
+				this.Invoke(fp, new object[] { infile + "が長すぎて中間ファイルを作らないと変換できない" + System.Environment.NewLine });
+				mainexe = false;
+				return;
+			}
 
 			double[] hWavein32out = new double[b];//変換後バッファー
 			Byte[] temps2 = new Byte[8];
@@ -431,7 +462,7 @@ namespace sampchg
 
 			while (true)
 			{
-				i_read_a = fs.Read(hWavein16, 0, hWavein16.Length);
+				i_read_a = fs.Read(hWavein16, 0, (int)Math.Min(hWavein16.Length, dataend - fs.Position));
 
 				if (i_read_a > 0)
 				{
@@ -846,7 +877,7 @@ namespace sampchg
 
 			fs.Close();
 
-			FileStream fs3 = new FileStream(this.outfile, FileMode.Create, FileAccess.Write, FileShare.Write);
+			this.fs3 = new FileStream(this.outfile, FileMode.Create, FileAccess.Write, FileShare.Write);
 
 			if (radioButton10.Checked)
 			{
@@ -914,8 +945,12 @@ namespace sampchg
 						}
 					}
 				}
-				// The peak is taken over exactly the samples that get written, a..lastindex.
-				gain = 1 / tempmax;
+				// The peak is taken over exactly the samples that get written, a..lastindex. Silence
+				// has no peak and keeps gain 0.
+				if (tempmax > 0)
+				{
+					gain = 1 / tempmax;
+				}
 			}
 			else
 			{
@@ -1372,8 +1407,8 @@ namespace sampchg
 		}
 
 		/// <summary>
-		/// Force stop: aborts the worker, waits for it, closes its temp file streams and resets the
-		/// buttons and the file index. Does nothing unless a worker is running.
+		/// Force stop: aborts the worker, waits for it, closes its file streams, deletes the temp
+		/// file and resets the buttons and the file index. Does nothing unless a worker is running.
 		/// </summary>
 		private void Button2_Click_1(object sender, System.EventArgs e)
 		{
@@ -1383,6 +1418,9 @@ namespace sampchg
 				this.mainth.Join();
 				if (this.tempfs != null) this.tempfs.Close();
 				if (this.tempfs2 != null) this.tempfs2.Close();
+				if (this.fs != null) this.fs.Close();
+				if (this.fs3 != null) this.fs3.Close();
+				if (radioButton10.Checked) File.Delete(this.tempfilename);
 
 				Timer1.Stop();
 				Button3.Text = "中断";
@@ -1402,6 +1440,9 @@ namespace sampchg
 				this.mainth.Join();
 				if (this.tempfs != null) this.tempfs.Close();
 				if (this.tempfs2 != null) this.tempfs2.Close();
+				if (this.fs != null) this.fs.Close();
+				if (this.fs3 != null) this.fs3.Close();
+				if (radioButton10.Checked) File.Delete(this.tempfilename);
 
 				Timer1.Stop();
 				Button3.Text = "中断";
@@ -1425,6 +1466,7 @@ namespace sampchg
 				Button3.Text = "再開";
 				return;
 			}
+			if (Button3.Text != "再開") return;
 			this.mainth.Resume();
 			Button3.Text = "中断";
 		}

@@ -99,6 +99,15 @@ namespace sampchg.Tests
 						{
 							Assert.InRange(Wav.Level(channel, 48000, 1000), 0.49, 0.51);
 						}
+						// Another chunk before and after data is skipped, not heard.
+						var bytes = new System.Collections.Generic.List<byte>(File.ReadAllBytes(src));
+						byte[] list = { (byte)'L', (byte)'I', (byte)'S', (byte)'T', 3, 0, 0, 0, 7, 7, 7, 0 };
+						bytes.InsertRange(36, list);
+						bytes.AddRange(list);
+						File.WriteAllBytes(src, bytes.ToArray());
+						byte[] plain = File.ReadAllBytes(src + ".wav");
+						ui.Run();
+						Assert.Equal(plain, File.ReadAllBytes(src + ".wav"));
 					}
 				}
 			}
@@ -131,6 +140,11 @@ namespace sampchg.Tests
 					peak = Math.Max(peak, Math.Abs(v));
 				}
 				Assert.InRange(peak, 0.999, 1.0);
+				string silence = Wav.Write(ui.In("silence.wav"), 44100, 1, 16, 22050, (n, c) => 0);
+				ui["TextBox1"] = silence;
+				Assert.Contains("MMACS", ui.Run());
+				Assert.All(Wav.Read(silence + ".wav", out r, out b)[0], v => Assert.Equal(0, v));
+				ui["TextBox1"] = src;
 				ui.Check("RadioButton16");
 				ui["TextBox8"] = "2.0";
 				ui.Run();
@@ -179,6 +193,14 @@ namespace sampchg.Tests
 				ui.Check("radioButton11");
 				ui.Run();
 				byte[] inMemory = File.ReadAllBytes(src + ".wav");
+				ui["TextBox1"] = Wav.Write(ui.In("long.wav"), 8000, 1, 8, 230000, (n, c) => 0);
+				ui["TextBox3"] = "8000000";
+				ui["TextBox5"] = "1";
+				Assert.Contains("long.wavが長すぎて中間ファイルを作らないと変換できない", ui.Run());
+				Assert.False(File.Exists(ui.In("long.wav.wav")));
+				ui["TextBox1"] = src;
+				ui["TextBox3"] = "48000";
+				ui["TextBox5"] = "256";
 				ui.Check("radioButton10");
 				ui["TextBox9"] = temp;
 				bool seen = false;
@@ -258,6 +280,17 @@ namespace sampchg.Tests
 					Assert.Contains(bad.Item3, ui.Run());
 					Assert.False(File.Exists(src + ".wav"), bad.Item3);
 				}
+				ui["TextBox1"] = ui.In("good");
+				ui.Check("RadioButton14");
+				ui.Check("RadioButton16");
+				foreach (string name in new[] { "TextBox3", "TextBox6", "TextBox5", "TextBox7", "TextBox8" })
+				{
+					string number = ui[name];
+					ui[name] = "1.5x";
+					Assert.Contains("goodの変換設定の数値がおかしい", ui.Run());
+					Assert.False(File.Exists(ui.In("good.wav")), name);
+					ui[name] = number;
+				}
 			}
 		}
 
@@ -298,7 +331,7 @@ namespace sampchg.Tests
 					stop.PerformClick();
 					Assert.Equal(new object[] { "開始", true, "中断", false }, new object[] { start.Text, start.Enabled, pause.Text, pause.Enabled });
 					// The next run reopens the temp file for reading at once.
-					new FileStream("tempwav.wav", FileMode.Open, FileAccess.Read, FileShare.ReadWrite).Dispose();
+					new FileStream("tempwav.wav", FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite).Dispose();
 				}
 				ui["TextBox5"] = "256";
 				Assert.Contains("MMACS", ui.Run());
