@@ -1407,6 +1407,19 @@ namespace sampchg
 		}
 
 		/// <summary>
+		/// Waits for the aborted worker, closes the file streams it held and deletes the temp file.
+		/// </summary>
+		private void releaseworker()
+		{
+			this.mainth.Join();
+			if (this.tempfs != null) this.tempfs.Close();
+			if (this.tempfs2 != null) this.tempfs2.Close();
+			if (this.fs != null) this.fs.Close();
+			if (this.fs3 != null) this.fs3.Close();
+			if (radioButton10.Checked) File.Delete(this.tempfilename);
+		}
+
+		/// <summary>
 		/// Force stop: aborts the worker, waits for it, closes its file streams, deletes the temp
 		/// file and resets the buttons and the file index. Does nothing unless a worker is running.
 		/// </summary>
@@ -1415,12 +1428,7 @@ namespace sampchg
 			if (mainexe == true & Button3.Text == "中断")
 			{
 				this.mainth.Abort();
-				this.mainth.Join();
-				if (this.tempfs != null) this.tempfs.Close();
-				if (this.tempfs2 != null) this.tempfs2.Close();
-				if (this.fs != null) this.fs.Close();
-				if (this.fs3 != null) this.fs3.Close();
-				if (radioButton10.Checked) File.Delete(this.tempfilename);
+				releaseworker();
 
 				Timer1.Stop();
 				Button3.Text = "中断";
@@ -1437,12 +1445,7 @@ namespace sampchg
 				// ThreadStateException.
 				this.mainth.Resume();
 				this.mainth.Abort();
-				this.mainth.Join();
-				if (this.tempfs != null) this.tempfs.Close();
-				if (this.tempfs2 != null) this.tempfs2.Close();
-				if (this.fs != null) this.fs.Close();
-				if (this.fs3 != null) this.fs3.Close();
-				if (radioButton10.Checked) File.Delete(this.tempfilename);
+				releaseworker();
 
 				Timer1.Stop();
 				Button3.Text = "中断";
