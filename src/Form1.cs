@@ -118,7 +118,7 @@ namespace sampchg
 			int phase32 = 0;//32bit版の位相
 			int inpos = 0;//入力バッファ位置
 			int outpos = 0;//出力バッファ位置
-			int stereoread_b = 0;//中間ファイルへの出力数
+			int tempoutputs = 0;//中間ファイルへの出力数
 			int inread = 0;//読み込んだサンプル数
 			int m_length = 0;
 			long filterpos64 = 0L;
@@ -190,7 +190,7 @@ namespace sampchg
 			// per sample.
 			byte[] hWavefmt = new byte[20];
 			fs.Read(hWavefmt, 0, hWavefmt.Length);
-			int dataoutsample = System.BitConverter.ToInt32(hWavefmt, 8);
+			int inrate = System.BitConverter.ToInt32(hWavefmt, 8);
 			int format = System.BitConverter.ToUInt16(hWavefmt, 18);
 			int fmtChunkSize = System.BitConverter.ToInt32(hWavefmt, 0);
 
@@ -231,11 +231,11 @@ namespace sampchg
 				mainexe = false;
 				return;
 			}
-			if (dataoutsample > 10000000)
+			if (inrate > 10000000)
 			{
 				fs.Close();
 				Delegate_text4 fp = new Delegate_text4(txtout);
-				this.Invoke(fp, new object[] { infile + "のサンプリング周波数高すぎ" + System.Convert.ToString(dataoutsample) + " 最大" + System.Convert.ToString(10000000) + " まで" + System.Environment.NewLine });
+				this.Invoke(fp, new object[] { infile + "のサンプリング周波数高すぎ" + System.Convert.ToString(inrate) + " 最大" + System.Convert.ToString(10000000) + " まで" + System.Environment.NewLine });
 				mainexe = false;
 				return;
 			}
@@ -265,7 +265,7 @@ namespace sampchg
 			// rate is the downsampling factor. The header later declares TextBox3's rate, so a
 			// pitch of 2.0 gives half as many samples played at that rate.
 			int cresamp_d = (int)(System.Convert.ToDouble(TextBox3.Text) / System.Convert.ToDouble(TextBox6.Text));
-			int cresamp_f = dataoutsample;
+			int cresamp_f = inrate;
 			int cresamp_g = 2;
 			//約分
 			while (cresamp_g <= 99)
@@ -283,7 +283,7 @@ namespace sampchg
 			FileInfo fi2 = new FileInfo(infile);
 			// Estimated output count over all channels, used only for the progress bar: remaining
 			// bytes / bytes per sample * d/f.
-			uint soundpoint = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * cresamp_d / cresamp_f);
+			uint outestimate = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * cresamp_d / cresamp_f);
 
 			int filterlength = 0;
 			double tempb = 0;
@@ -445,7 +445,7 @@ namespace sampchg
 			}
 			// Without the temp file every output stays in the buffer: the estimate plus the two
 			// flush blocks, two samples per channel more for rounding, must fit in it.
-			if (!radioButton10.Checked & soundpoint + (2.0 * readbuffer * cresamp_d / cresamp_f + 2) * hWavefmt[6] > b)
+			if (!radioButton10.Checked & outestimate + (2.0 * readbuffer * cresamp_d / cresamp_f + 2) * hWavefmt[6] > b)
 			{
 				fs.Close();
 				Delegate_text4 fp = new Delegate_text4(txtout);
@@ -458,7 +458,7 @@ namespace sampchg
 			Byte[] temps2 = new Byte[8];
 			double tempc = 0;
 			double tempd = 0;
-			int stereoread_a = 0;
+			int percent = 0;
 
 			while (true)
 			{
@@ -831,7 +831,7 @@ namespace sampchg
 				}
 
 				// Each output goes to the temp file as a raw 8-byte double, and outpos restarts at
-				// 0. stereoread_b keeps the running total.
+				// 0. tempoutputs keeps the running total.
 				if (radioButton10.Checked)
 				{
 					for (b = 0; b < outpos; b++)
@@ -840,22 +840,22 @@ namespace sampchg
 						tempfs.Write(temps2, 0, 8);
 						hWavein32out[b] = 0;
 					}
-					stereoread_b = stereoread_b + outpos;
+					tempoutputs = tempoutputs + outpos;
 					outpos = 0;
-					stereoread_a = (int)(100d * stereoread_b / soundpoint);
+					percent = (int)(100d * tempoutputs / outestimate);
 				}
 				else
 				{
-					stereoread_a = (int)(100d * outpos / soundpoint);
+					percent = (int)(100d * outpos / outestimate);
 				}
 				// Flush passes can push the count past the estimate.
-				if (stereoread_a > 100)
+				if (percent > 100)
 				{
-					stereoread_a = 100;
+					percent = 100;
 				}
 
 				Delegate_progressbar1 pp = new Delegate_progressbar1(valout);
-				this.Invoke(pp, new object[] { stereoread_a });
+				this.Invoke(pp, new object[] { percent });
 				// lastblock is tested before it is set. After the first short read the loop
 				// therefore runs at least once more: that read returns 0 bytes, and the zeroed new
 				// half pushes the filter tail through to the output.
@@ -872,7 +872,7 @@ namespace sampchg
 			if (radioButton10.Checked)
 			{
 				tempfs.Close();
-				outpos = stereoread_b;
+				outpos = tempoutputs;
 			}
 
 			fs.Close();
@@ -1195,7 +1195,7 @@ namespace sampchg
 			double mmacs = outpos * (callnum + 1.0) / mt / 1000000;
 
 			Delegate_text4 sp = new Delegate_text4(txtout);
-			this.Invoke(sp, new object[] { infile + " " + System.Convert.ToString(dataoutsample) + "Hz ->" + System.Convert.ToString(TextBox3.Text) + "Hz " + mt.ToString("###0.00") + "sec  " + mmacs.ToString("###0.0") + "MMACS" + System.Environment.NewLine });
+			this.Invoke(sp, new object[] { infile + " " + System.Convert.ToString(inrate) + "Hz ->" + System.Convert.ToString(TextBox3.Text) + "Hz " + mt.ToString("###0.00") + "sec  " + mmacs.ToString("###0.0") + "MMACS" + System.Environment.NewLine });
 			mainexe = false;
 		}
 		/// <summary>
@@ -1561,8 +1561,8 @@ namespace sampchg
 			}
 
 			System.Runtime.MemoryFailPoint mfp = null;
-			int mbyte = 0;
-			float mbyte2 = 0f;
+			int cdseconds = 0;
+			float cdminutes = 0f;
 
 
 			try
@@ -1590,18 +1590,18 @@ namespace sampchg
 					{
 						// Output buffer size in doubles as seconds and minutes of CD stereo: 88200
 						// samples per second, 5292000 per minute.
-						mbyte = (memallocate * 41800 - 416666) / 88200;
-						mbyte2 = (memallocate * 41800 - 416666) / 5292000f;
+						cdseconds = (memallocate * 41800 - 416666) / 88200;
+						cdminutes = (memallocate * 41800 - 416666) / 5292000f;
 
 					}
 					else
 					{
 						// The same figures for the 64-bit buffer: 268435446/88200 ≈ 3043 s, and
 						// /5292000 ≈ 50.72 min.
-						mbyte = 3043;
-						mbyte2 = 50.724762f;
+						cdseconds = 3043;
+						cdminutes = 50.724762f;
 					}
-					TextBox4.Text = "メモリ確保" + System.Convert.ToString(memallocate) + "MB CD音質換算で" + System.Convert.ToString(mbyte) + "秒 (" + mbyte2.ToString("###0.0") + ")分まで中間ファイル作成せずに変換可能？" + System.Environment.NewLine;
+					TextBox4.Text = "メモリ確保" + System.Convert.ToString(memallocate) + "MB CD音質換算で" + System.Convert.ToString(cdseconds) + "秒 (" + cdminutes.ToString("###0.0") + ")分まで中間ファイル作成せずに変換可能？" + System.Environment.NewLine;
 				}
 			}
 		}
