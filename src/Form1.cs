@@ -329,7 +329,7 @@ namespace sampchg
 				filtermax = cresamp_f;
 				callnum = System.Convert.ToInt32(TextBox5.Text) * cresamp_f / cresamp_d;
 			}
-			// Taps read hWavein32[inpos + callnum] with inpos below readbuffer. callnum may not
+			// Taps read insamples[inpos + callnum] with inpos below readbuffer. callnum may not
 			// exceed readbuffer, or the window runs past the two blocks kept per channel.
 			if (callnum >= readbuffer)
 			{
@@ -418,13 +418,13 @@ namespace sampchg
 				}
 			}
 
-			Byte[] hWavein16 = new Byte[readbuffer * hWavefmt[6] * format / 8];
+			Byte[] inbytes = new Byte[readbuffer * hWavefmt[6] * format / 8];
 			int i_read_a = 0;
 			// Each channel keeps two blocks of readbuffer samples. Mono uses 0..24575 for history
 			// and 24576..49151 for the new block. In stereo the left channel is laid out the same
 			// way, with right history at 49152 and the new right block at 73728. Reads land in the
 			// new half and taps start in the history half.
-			double[] hWavein32 = new double[49154 * hWavefmt[6] + 1];
+			double[] insamples = new double[49154 * hWavefmt[6] + 1];
 
 			// With the temp file the buffer only holds one block, about readbuffer*d/f outputs per
 			// channel, sized at three times that. Example 160/147: 73728*160/147 = 80248 doubles.
@@ -454,7 +454,7 @@ namespace sampchg
 				return;
 			}
 
-			double[] hWavein32out = new double[b];//変換後バッファー
+			double[] outsamples = new double[b];//変換後バッファー
 			Byte[] temps2 = new Byte[8];
 			double tempc = 0;
 			double tempd = 0;
@@ -462,7 +462,7 @@ namespace sampchg
 
 			while (true)
 			{
-				i_read_a = fs.Read(hWavein16, 0, (int)Math.Min(hWavein16.Length, dataend - fs.Position));
+				i_read_a = fs.Read(inbytes, 0, (int)Math.Min(inbytes.Length, dataend - fs.Position));
 
 				if (i_read_a > 0)
 				{
@@ -476,7 +476,7 @@ namespace sampchg
 									{
 										// 8-bit WAV samples are unsigned with 128 as silence.
 										// Every depth is scaled to about -1..1.
-										hWavein32[readbuffer + a] = (hWavein16[a] - 128) / 128.0;
+										insamples[readbuffer + a] = (inbytes[a] - 128) / 128.0;
 									}
 									inread += i_read_a;
 									break;
@@ -484,7 +484,7 @@ namespace sampchg
 								case 16:
 									for (a = 0; a < i_read_a >> 1; a++)
 									{
-										hWavein32[readbuffer + a] = System.BitConverter.ToInt16(hWavein16, a * 2) / 32768.0;
+										insamples[readbuffer + a] = System.BitConverter.ToInt16(inbytes, a * 2) / 32768.0;
 									}
 									inread += (i_read_a >> 1);
 									break;
@@ -497,10 +497,10 @@ namespace sampchg
 										// Example FF FF FF: -1<<8 = -256, +255 = -1. b is only
 										// scratch here; the output buffer was already sized from
 										// it.
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(hWavein16, a * 3 + 1));
+										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 3 + 1));
 										b <<= 8;
-										b += hWavein16[a * 3];
-										hWavein32[readbuffer + a] = b / 8388608.0;
+										b += inbytes[a * 3];
+										insamples[readbuffer + a] = b / 8388608.0;
 									}
 									inread += (i_read_a / 3);
 									break;
@@ -508,7 +508,7 @@ namespace sampchg
 								case 32:
 									for (a = 0; a < i_read_a >> 2; a++)
 									{
-										hWavein32[readbuffer + a] = System.BitConverter.ToInt32(hWavein16, a * 4) / 2147483648.0;
+										insamples[readbuffer + a] = System.BitConverter.ToInt32(inbytes, a * 4) / 2147483648.0;
 									}
 									inread += (i_read_a >> 2);
 									break;
@@ -520,8 +520,8 @@ namespace sampchg
 								case 8:
 									for (a = 0; a < i_read_a >> 1; a++)
 									{
-										hWavein32[readbuffer + a] = (hWavein16[a * 2] - 128) / 128.0;
-										hWavein32[73728 + a] = (hWavein16[a * 2 + 1] - 128) / 128.0;
+										insamples[readbuffer + a] = (inbytes[a * 2] - 128) / 128.0;
+										insamples[73728 + a] = (inbytes[a * 2 + 1] - 128) / 128.0;
 									}
 									inread += (i_read_a >> 1);
 									break;
@@ -529,8 +529,8 @@ namespace sampchg
 								case 16:
 									for (a = 0; a < i_read_a >> 2; a++)
 									{
-										hWavein32[readbuffer + a] = System.BitConverter.ToInt16(hWavein16, a * 4) / 32768.0;
-										hWavein32[73728 + a] = System.BitConverter.ToInt16(hWavein16, a * 4 + 2) / 32768.0;
+										insamples[readbuffer + a] = System.BitConverter.ToInt16(inbytes, a * 4) / 32768.0;
+										insamples[73728 + a] = System.BitConverter.ToInt16(inbytes, a * 4 + 2) / 32768.0;
 									}
 									inread += (i_read_a >> 2);
 									break;
@@ -538,15 +538,15 @@ namespace sampchg
 								case 24:
 									for (a = 0; a < i_read_a / 6; a++)
 									{
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(hWavein16, a * 6 + 1));
+										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 6 + 1));
 										b <<= 8;
-										b += hWavein16[a * 6];
-										hWavein32[readbuffer + a] = b / 8388608.0;
+										b += inbytes[a * 6];
+										insamples[readbuffer + a] = b / 8388608.0;
 
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(hWavein16, a * 6 + 4));
+										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 6 + 4));
 										b <<= 8;
-										b += hWavein16[a * 6 + 3];
-										hWavein32[73728 + a] = b / 8388608.0;
+										b += inbytes[a * 6 + 3];
+										insamples[73728 + a] = b / 8388608.0;
 									}
 									inread += (i_read_a / 6);
 									break;
@@ -554,8 +554,8 @@ namespace sampchg
 								case 32:
 									for (a = 0; a < (i_read_a >> 3); a++)
 									{
-										hWavein32[readbuffer + a] = System.BitConverter.ToInt32(hWavein16, a * 8) / 2147483648.0;
-										hWavein32[73728 + a] = System.BitConverter.ToInt32(hWavein16, a * 8 + 4) / 2147483648.0;
+										insamples[readbuffer + a] = System.BitConverter.ToInt32(inbytes, a * 8) / 2147483648.0;
+										insamples[73728 + a] = System.BitConverter.ToInt32(inbytes, a * 8 + 4) / 2147483648.0;
 									}
 									inread += (i_read_a >> 3);
 									break;
@@ -583,10 +583,10 @@ namespace sampchg
 								tempc = 0;
 								for (a = 0; a <= cresamp_b; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos64]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
 								}
-								hWavein32out[outpos] = tempc;
+								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								cresamp_c = cresamp_c + cresamp_a;
@@ -608,10 +608,10 @@ namespace sampchg
 								tempc = 0;
 								for (a = 0; a <= cresamp_b; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos64]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
 								}
-								hWavein32out[outpos] = tempc;
+								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								cresamp_c = cresamp_c + cresamp_a;
@@ -628,8 +628,8 @@ namespace sampchg
 						// real data.
 						for (b = 0; b < readbuffer; b++)
 						{
-							hWavein32[b] = hWavein32[b + readbuffer];
-							hWavein32[b + readbuffer] = 0;
+							insamples[b] = insamples[b + readbuffer];
+							insamples[b + readbuffer] = 0;
 						}
 						// inpos ends at or past readbuffer, so this keeps it on the same sample
 						// after the slide.
@@ -647,13 +647,13 @@ namespace sampchg
 								tempd = 0;
 								for (a = 0; a <= cresamp_b; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos64]);
-									tempd = tempd + (hWavein32[rightpos64] * dnbf[filterpos64]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
+									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
 									rightpos64 = rightpos64 + 1;
 								}
-								hWavein32out[outpos] = tempc;
-								hWavein32out[outpos + 1] = tempd;
+								outsamples[outpos] = tempc;
+								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								cresamp_c = cresamp_c + cresamp_a;
@@ -674,13 +674,13 @@ namespace sampchg
 								tempd = 0;
 								for (a = 0; a <= cresamp_b; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos64]);
-									tempd = tempd + (hWavein32[rightpos64] * dnbf[filterpos64]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
+									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
 									rightpos64 = rightpos64 + 1;
 								}
-								hWavein32out[outpos] = tempc;
-								hWavein32out[outpos + 1] = tempd;
+								outsamples[outpos] = tempc;
+								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								cresamp_c = cresamp_c + cresamp_a;
@@ -694,10 +694,10 @@ namespace sampchg
 
 						for (b = 0; b < readbuffer; b++)
 						{
-							hWavein32[b] = hWavein32[b + readbuffer];
-							hWavein32[b + 49152] = hWavein32[b + 73728];
-							hWavein32[b + readbuffer] = 0;
-							hWavein32[b + 73728] = 0;
+							insamples[b] = insamples[b + readbuffer];
+							insamples[b + 49152] = insamples[b + 73728];
+							insamples[b + readbuffer] = 0;
+							insamples[b + 73728] = 0;
 						}
 						inpos = inpos - readbuffer;
 					}
@@ -718,10 +718,10 @@ namespace sampchg
 								tempc = 0;
 								for (a = 0; a <= taps32; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos32]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									filterpos32 = filterpos32 + cresamp_e;
 								}
-								hWavein32out[outpos] = tempc;
+								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
@@ -740,10 +740,10 @@ namespace sampchg
 								tempc = 0;
 								for (a = 0; a <= taps32; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos32]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									filterpos32 = filterpos32 + cresamp_e;
 								}
-								hWavein32out[outpos] = tempc;
+								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
@@ -757,8 +757,8 @@ namespace sampchg
 
 						for (b = 0; b < readbuffer; b++)
 						{
-							hWavein32[b] = hWavein32[b + readbuffer];
-							hWavein32[b + readbuffer] = 0;
+							insamples[b] = insamples[b + readbuffer];
+							insamples[b + readbuffer] = 0;
 						}
 						inpos = inpos - readbuffer;
 					}
@@ -774,13 +774,13 @@ namespace sampchg
 								tempd = 0;
 								for (a = 0; a <= taps32; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos32]);
-									tempd = tempd + (hWavein32[rightpos32] * dnbf[filterpos32]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
+									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
 									filterpos32 = filterpos32 + cresamp_e;
 									rightpos32 = rightpos32 + 1;
 								}
-								hWavein32out[outpos] = tempc;
-								hWavein32out[outpos + 1] = tempd;
+								outsamples[outpos] = tempc;
+								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
@@ -801,13 +801,13 @@ namespace sampchg
 								tempd = 0;
 								for (a = 0; a <= taps32; a++)
 								{
-									tempc = tempc + (hWavein32[a + inpos] * dnbf[filterpos32]);
-									tempd = tempd + (hWavein32[rightpos32] * dnbf[filterpos32]);
+									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
+									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
 									filterpos32 = filterpos32 + cresamp_e;
 									rightpos32 = rightpos32 + 1;
 								}
-								hWavein32out[outpos] = tempc;
-								hWavein32out[outpos + 1] = tempd;
+								outsamples[outpos] = tempc;
+								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
@@ -821,10 +821,10 @@ namespace sampchg
 
 						for (b = 0; b < readbuffer; b++)
 						{
-							hWavein32[b] = hWavein32[b + readbuffer];
-							hWavein32[b + 49152] = hWavein32[b + 73728];
-							hWavein32[b + readbuffer] = 0;
-							hWavein32[b + 73728] = 0;
+							insamples[b] = insamples[b + readbuffer];
+							insamples[b + 49152] = insamples[b + 73728];
+							insamples[b + readbuffer] = 0;
+							insamples[b + 73728] = 0;
 						}
 						inpos = inpos - readbuffer;
 					}
@@ -836,9 +836,9 @@ namespace sampchg
 				{
 					for (b = 0; b < outpos; b++)
 					{
-						temps2 = System.BitConverter.GetBytes(hWavein32out[b]);
+						temps2 = System.BitConverter.GetBytes(outsamples[b]);
 						tempfs.Write(temps2, 0, 8);
-						hWavein32out[b] = 0;
+						outsamples[b] = 0;
 					}
 					tempoutputs = tempoutputs + outpos;
 					outpos = 0;
@@ -863,7 +863,7 @@ namespace sampchg
 				{
 					break;
 				}
-				if (i_read_a < hWavein16.Length)
+				if (i_read_a < inbytes.Length)
 				{
 					lastblock = true;
 				}
@@ -939,9 +939,9 @@ namespace sampchg
 				{
 					for (b = a; b <= lastindex; b++)
 					{
-						if (Math.Abs(hWavein32out[b]) > tempmax)
+						if (Math.Abs(outsamples[b]) > tempmax)
 						{
-							tempmax = Math.Abs(hWavein32out[b]);
+							tempmax = Math.Abs(outsamples[b]);
 						}
 					}
 				}
@@ -1107,7 +1107,7 @@ namespace sampchg
 					case 8:
 						for (; a <= lastindex; a++)
 						{
-							l_read_a = Convert.ToInt64(hWavein32out[a] * gain * 128 + 128);
+							l_read_a = Convert.ToInt64(outsamples[a] * gain * 128 + 128);
 
 							if (l_read_a > 255)
 							{
@@ -1126,7 +1126,7 @@ namespace sampchg
 					case 16:
 						for (; a <= lastindex; a++)
 						{
-							l_read_a = System.Convert.ToInt64(hWavein32out[a] * gain * 32768);
+							l_read_a = System.Convert.ToInt64(outsamples[a] * gain * 32768);
 
 							if (l_read_a > 32767)
 							{
@@ -1145,7 +1145,7 @@ namespace sampchg
 					case 24:
 						for (; a <= lastindex; a++)
 						{
-							l_read_a = System.Convert.ToInt64(hWavein32out[a] * gain * 8388608);
+							l_read_a = System.Convert.ToInt64(outsamples[a] * gain * 8388608);
 
 							if (l_read_a > 8388607)
 							{
@@ -1164,7 +1164,7 @@ namespace sampchg
 					case 32:
 						for (; a <= lastindex; a++)
 						{
-							l_read_a = System.Convert.ToInt64(hWavein32out[a] * gain * 2147483648);
+							l_read_a = System.Convert.ToInt64(outsamples[a] * gain * 2147483648);
 
 							if (l_read_a > 2147483647)
 							{
