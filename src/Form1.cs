@@ -114,7 +114,7 @@ namespace sampchg
 
 			int a = 0;// counter
 			int b = 0;//counter2
-			long cresamp_c = 0L;//64bit版の位相
+			long phase64 = 0L;//64bit版の位相
 			int phase32 = 0;//32bit版の位相
 			int inpos = 0;//入力バッファ位置
 			int outpos = 0;//出力バッファ位置
@@ -123,13 +123,10 @@ namespace sampchg
 			int m_length = 0;
 			long filterpos64 = 0L;
 			long rightpos64 = 0L;
-			long cresamp_a = 0L;
-			long cresamp_b = 0L;
+			long step64 = 0L;
 			int filterpos32 = 0;
 			int rightpos32 = 0;
 			int step32 = 0;
-			int taps32 = 0;
-			int cresamp_e = 0;
 
 			double mt = System.Environment.TickCount;//測定時間は　(mt2- mt)/1000 で1000msecならmt が　1000大きくなる
 
@@ -564,24 +561,23 @@ namespace sampchg
 					}
 				}
 
-				// Polyphase resampling by cresamp_d/cresamp_f. The phase cresamp_c stays in
+				// Polyphase resampling by cresamp_d/cresamp_f. The phase, phase64 or phase32, stays in
 				// 0..cresamp_d-1, and each output uses callnum+1 taps spaced cresamp_d apart,
 				// starting at that phase. Per output, inpos steps one and the phase moves by d-f.
 				// A wrap at or past d takes the step back. Example 160/147: the phase grows 13 per
 				// output and wraps 13 times in 160 outputs, so 160 outputs consume 147 inputs.
 				if (System.IntPtr.Size == 8)
 				{
-					cresamp_a = cresamp_d - cresamp_f;
-					cresamp_b = callnum;
+					step64 = cresamp_d - cresamp_f;
 					if (hWavefmt[6] == 1)
 					{
 						if (cresamp_d > cresamp_f)
 						{
 							do
 							{
-								filterpos64 = cresamp_c;
+								filterpos64 = phase64;
 								tempc = 0;
-								for (a = 0; a <= cresamp_b; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
@@ -589,10 +585,10 @@ namespace sampchg
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
-								cresamp_c = cresamp_c + cresamp_a;
-								while (cresamp_c >= cresamp_d)
+								phase64 = phase64 + step64;
+								while (phase64 >= cresamp_d)
 								{
-									cresamp_c = cresamp_c - cresamp_d;
+									phase64 = phase64 - cresamp_d;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -604,9 +600,9 @@ namespace sampchg
 							// inputs.
 							do
 							{
-								filterpos64 = cresamp_c;
+								filterpos64 = phase64;
 								tempc = 0;
-								for (a = 0; a <= cresamp_b; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									filterpos64 = filterpos64 + cresamp_d;
@@ -614,10 +610,10 @@ namespace sampchg
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
-								cresamp_c = cresamp_c + cresamp_a;
-								while (cresamp_c < 0)
+								phase64 = phase64 + step64;
+								while (phase64 < 0)
 								{
-									cresamp_c = cresamp_c + cresamp_d;
+									phase64 = phase64 + cresamp_d;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -641,11 +637,11 @@ namespace sampchg
 						{
 							do
 							{
-								filterpos64 = cresamp_c;
+								filterpos64 = phase64;
 								rightpos64 = 49152 + inpos;
 								tempc = 0;
 								tempd = 0;
-								for (a = 0; a <= cresamp_b; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
@@ -656,10 +652,10 @@ namespace sampchg
 								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
-								cresamp_c = cresamp_c + cresamp_a;
-								while (cresamp_c >= cresamp_d)
+								phase64 = phase64 + step64;
+								while (phase64 >= cresamp_d)
 								{
-									cresamp_c = cresamp_c - cresamp_d;
+									phase64 = phase64 - cresamp_d;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -668,11 +664,11 @@ namespace sampchg
 						{
 							do
 							{
-								filterpos64 = cresamp_c;
+								filterpos64 = phase64;
 								rightpos64 = 49152 + inpos;
 								tempc = 0;
 								tempd = 0;
-								for (a = 0; a <= cresamp_b; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
@@ -683,10 +679,10 @@ namespace sampchg
 								outsamples[outpos + 1] = tempd;
 								outpos = outpos + 2;
 								inpos = inpos + 1;
-								cresamp_c = cresamp_c + cresamp_a;
-								while (cresamp_c < 0)
+								phase64 = phase64 + step64;
+								while (phase64 < 0)
 								{
-									cresamp_c = cresamp_c + cresamp_d;
+									phase64 = phase64 + cresamp_d;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -705,8 +701,6 @@ namespace sampchg
 				else
 				{
 					step32 = cresamp_d - cresamp_f;
-					taps32 = callnum;
-					cresamp_e = cresamp_d;
 
 					if (hWavefmt[6] == 1)
 					{
@@ -716,18 +710,18 @@ namespace sampchg
 							{
 								filterpos32 = phase32;
 								tempc = 0;
-								for (a = 0; a <= taps32; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_e;
+									filterpos32 = filterpos32 + cresamp_d;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
-								while (phase32 >= cresamp_e)
+								while (phase32 >= cresamp_d)
 								{
-									phase32 = phase32 - cresamp_e;
+									phase32 = phase32 - cresamp_d;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -738,10 +732,10 @@ namespace sampchg
 							{
 								filterpos32 = phase32;
 								tempc = 0;
-								for (a = 0; a <= taps32; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_e;
+									filterpos32 = filterpos32 + cresamp_d;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
@@ -749,7 +743,7 @@ namespace sampchg
 								phase32 = phase32 + step32;
 								while (phase32 < 0)
 								{
-									phase32 = phase32 + cresamp_e;
+									phase32 = phase32 + cresamp_d;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -772,11 +766,11 @@ namespace sampchg
 								rightpos32 = 49152 + inpos;
 								tempc = 0;
 								tempd = 0;
-								for (a = 0; a <= taps32; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_e;
+									filterpos32 = filterpos32 + cresamp_d;
 									rightpos32 = rightpos32 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -784,9 +778,9 @@ namespace sampchg
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
-								while (phase32 >= cresamp_e)
+								while (phase32 >= cresamp_d)
 								{
-									phase32 = phase32 - cresamp_e;
+									phase32 = phase32 - cresamp_d;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -799,11 +793,11 @@ namespace sampchg
 								rightpos32 = 49152 + inpos;
 								tempc = 0;
 								tempd = 0;
-								for (a = 0; a <= taps32; a++)
+								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_e;
+									filterpos32 = filterpos32 + cresamp_d;
 									rightpos32 = rightpos32 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -813,7 +807,7 @@ namespace sampchg
 								phase32 = phase32 + step32;
 								while (phase32 < 0)
 								{
-									phase32 = phase32 + cresamp_e;
+									phase32 = phase32 + cresamp_d;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
