@@ -261,26 +261,26 @@ namespace sampchg
 			// Target rate over pitch, truncated to int, is the upsampling factor, and the input
 			// rate is the downsampling factor. The header later declares TextBox3's rate, so a
 			// pitch of 2.0 gives half as many samples played at that rate.
-			int cresamp_d = (int)(System.Convert.ToDouble(TextBox3.Text) / System.Convert.ToDouble(TextBox6.Text));
-			int cresamp_f = inrate;
-			int cresamp_g = 2;
+			int upfactor = (int)(System.Convert.ToDouble(TextBox3.Text) / System.Convert.ToDouble(TextBox6.Text));
+			int downfactor = inrate;
+			int divisor = 2;
 			//約分
-			while (cresamp_g <= 99)
+			while (divisor <= 99)
 			{
-				while (cresamp_d % cresamp_g == 0 & cresamp_f % cresamp_g == 0)
+				while (upfactor % divisor == 0 & downfactor % divisor == 0)
 				{
-					cresamp_d = cresamp_d / cresamp_g;
-					cresamp_f = cresamp_f / cresamp_g;
+					upfactor = upfactor / divisor;
+					downfactor = downfactor / divisor;
 				}
-				if (cresamp_f < cresamp_g & cresamp_d < cresamp_g)
+				if (downfactor < divisor & upfactor < divisor)
 					break;
-				cresamp_g = cresamp_g + 1;
+				divisor = divisor + 1;
 			}
 
 			FileInfo fi2 = new FileInfo(infile);
 			// Estimated output count over all channels, used only for the progress bar: remaining
-			// bytes / bytes per sample * d/f.
-			uint outestimate = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * cresamp_d / cresamp_f);
+			// bytes / bytes per sample * upfactor/downfactor.
+			uint outestimate = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * upfactor / downfactor);
 
 			int filterlength = 0;
 			double tempb = 0;
@@ -313,18 +313,18 @@ namespace sampchg
 			double tempa = 0;
 			double filtermax = 0;
 
-			// filtermax is the larger of d and f, so tempb = 1.0 puts the cutoff at the Nyquist of
-			// the lower rate. When downsampling, taps are scaled by f/d so the kernel spans as
+			// filtermax is the larger of upfactor and downfactor, so tempb = 1.0 puts the cutoff at the Nyquist of
+			// the lower rate. When downsampling, taps are scaled by downfactor/upfactor so the kernel spans as
 			// many cycles of that cutoff. Example 147/160 with 256 gives 278.
-			if (cresamp_d > cresamp_f)
+			if (upfactor > downfactor)
 			{
-				filtermax = cresamp_d;
+				filtermax = upfactor;
 				callnum = System.Convert.ToInt32(TextBox5.Text);
 			}
 			else
 			{
-				filtermax = cresamp_f;
-				callnum = System.Convert.ToInt32(TextBox5.Text) * cresamp_f / cresamp_d;
+				filtermax = downfactor;
+				callnum = System.Convert.ToInt32(TextBox5.Text) * downfactor / upfactor;
 			}
 			// Taps read insamples[inpos + callnum] with inpos below readbuffer. callnum may not
 			// exceed readbuffer, or the window runs past the two blocks kept per channel.
@@ -332,14 +332,14 @@ namespace sampchg
 			{
 				callnum = readbuffer;
 			}
-			// The polyphase loops read dnbf up to phase + callnum*cresamp_d, which is at most
-			// (callnum+1)*cresamp_d - 1. callnum is therefore cut until that index fits inside the
+			// The polyphase loops read dnbf up to phase + callnum*upfactor, which is at most
+			// (callnum+1)*upfactor - 1. callnum is therefore cut until that index fits inside the
 			// m_length+1 kernel array.
-			if (m_length < (callnum + 1) * cresamp_d)
+			if (m_length < (callnum + 1) * upfactor)
 			{
-				callnum = m_length / cresamp_d - 1;
+				callnum = m_length / upfactor - 1;
 			}
-			filterlength = callnum * cresamp_d;
+			filterlength = callnum * upfactor;
 			center = filterlength / 2;
 
 			if (RadioButton13.Checked)
@@ -349,19 +349,19 @@ namespace sampchg
 					// Automatic cutoff sits below that Nyquist by a margin that grows with the
 					// window's factor (3.5, 5, 7, 9.5) and shrinks with more taps. Example
 					// 160/147, 256 taps, Hanning: 1 - 3.5*147/160/256 ≈ 0.9874.
-					tempb = 1 - System.Convert.ToDouble(3.5 * cresamp_f / cresamp_d / callnum);
+					tempb = 1 - System.Convert.ToDouble(3.5 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton7.Checked | (RadioButton5.Checked & outformat == 16))
 				{
-					tempb = 1 - System.Convert.ToDouble(5.0 * cresamp_f / cresamp_d / callnum);
+					tempb = 1 - System.Convert.ToDouble(5.0 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton8.Checked | (RadioButton5.Checked & outformat == 24))
 				{
-					tempb = 1 - System.Convert.ToDouble(7.0 * cresamp_f / cresamp_d / callnum);
+					tempb = 1 - System.Convert.ToDouble(7.0 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton9.Checked | (RadioButton5.Checked & outformat == 32))
 				{
-					tempb = 1 - System.Convert.ToDouble(9.5 * cresamp_f / cresamp_d / callnum);
+					tempb = 1 - System.Convert.ToDouble(9.5 * downfactor / upfactor / callnum);
 				}
 			}
 			else
@@ -370,14 +370,14 @@ namespace sampchg
 			}
 
 			// The centre tap is the limit of sin(pi*a*tempb/filtermax)/(pi*a) at a = 0. Every tap
-			// is scaled by cresamp_d, so each subset of taps spaced d apart sums to about 1 and DC
+			// is scaled by upfactor, so each subset of taps spaced upfactor apart sums to about 1 and DC
 			// passes at unit gain.
-			dnbf[center] = tempb / filtermax * System.Convert.ToDouble(cresamp_d);
+			dnbf[center] = tempb / filtermax * System.Convert.ToDouble(upfactor);
 
 			for (a = 1; a <= filterlength / 2; a++)
 			{
 				tempa = 3.141592653589793 * System.Convert.ToDouble(a);
-				dnbf[center + a] = Math.Sin(tempa * tempb / filtermax) / tempa * System.Convert.ToDouble(cresamp_d);
+				dnbf[center + a] = Math.Sin(tempa * tempb / filtermax) / tempa * System.Convert.ToDouble(upfactor);
 				dnbf[center - a] = dnbf[center + a];
 			}
 			// The automatic window follows output depth: 8-bit Hanning, 16-bit 4-term, 24-bit
@@ -386,7 +386,7 @@ namespace sampchg
 			if (RadioButton6.Checked | (RadioButton5.Checked & outformat == 8))
 			{//hanning
 				// The window spans 0..filterlength and is near zero at both ends. Entries past
-				// filterlength stay 0, so taps reached when the phase is near cresamp_d add
+				// filterlength stay 0, so taps reached when the phase is near upfactor add
 				// nothing.
 				for (a = 0; a <= filterlength; a++)
 				{
@@ -423,12 +423,12 @@ namespace sampchg
 			// new half and taps start in the history half.
 			double[] insamples = new double[49154 * hWavefmt[6] + 1];
 
-			// With the temp file the buffer only holds one block, about readbuffer*d/f outputs per
+			// With the temp file the buffer only holds one block, about readbuffer*upfactor/downfactor outputs per
 			// channel, sized at three times that. Example 160/147: 73728*160/147 = 80248 doubles.
 			// Without the temp file the whole output must fit.
 			if (radioButton10.Checked)
 			{
-				b = 73728 * cresamp_d / cresamp_f;
+				b = 73728 * upfactor / downfactor;
 			}
 			else if (System.IntPtr.Size == 8)
 			{//64bit
@@ -442,7 +442,7 @@ namespace sampchg
 			}
 			// Without the temp file every output stays in the buffer: the estimate plus the two
 			// flush blocks, two samples per channel more for rounding, must fit in it.
-			if (!radioButton10.Checked & outestimate + (2.0 * readbuffer * cresamp_d / cresamp_f + 2) * hWavefmt[6] > b)
+			if (!radioButton10.Checked & outestimate + (2.0 * readbuffer * upfactor / downfactor + 2) * hWavefmt[6] > b)
 			{
 				fs.Close();
 				Delegate_text4 fp = new Delegate_text4(txtout);
@@ -561,17 +561,17 @@ namespace sampchg
 					}
 				}
 
-				// Polyphase resampling by cresamp_d/cresamp_f. The phase, phase64 or phase32, stays in
-				// 0..cresamp_d-1, and each output uses callnum+1 taps spaced cresamp_d apart,
-				// starting at that phase. Per output, inpos steps one and the phase moves by d-f.
-				// A wrap at or past d takes the step back. Example 160/147: the phase grows 13 per
+				// Polyphase resampling by upfactor/downfactor. The phase, phase64 or phase32, stays in
+				// 0..upfactor-1, and each output uses callnum+1 taps spaced upfactor apart,
+				// starting at that phase. Per output, inpos steps one and the phase moves by upfactor-downfactor.
+				// A wrap at or past upfactor takes the step back. Example 160/147: the phase grows 13 per
 				// output and wraps 13 times in 160 outputs, so 160 outputs consume 147 inputs.
 				if (System.IntPtr.Size == 8)
 				{
-					step64 = cresamp_d - cresamp_f;
+					step64 = upfactor - downfactor;
 					if (hWavefmt[6] == 1)
 					{
-						if (cresamp_d > cresamp_f)
+						if (upfactor > downfactor)
 						{
 							do
 							{
@@ -580,15 +580,15 @@ namespace sampchg
 								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
-									filterpos64 = filterpos64 + cresamp_d;
+									filterpos64 = filterpos64 + upfactor;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								phase64 = phase64 + step64;
-								while (phase64 >= cresamp_d)
+								while (phase64 >= upfactor)
 								{
-									phase64 = phase64 - cresamp_d;
+									phase64 = phase64 - upfactor;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -605,7 +605,7 @@ namespace sampchg
 								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
-									filterpos64 = filterpos64 + cresamp_d;
+									filterpos64 = filterpos64 + upfactor;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
@@ -613,7 +613,7 @@ namespace sampchg
 								phase64 = phase64 + step64;
 								while (phase64 < 0)
 								{
-									phase64 = phase64 + cresamp_d;
+									phase64 = phase64 + upfactor;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -633,7 +633,7 @@ namespace sampchg
 					}
 					else if (hWavefmt[6] == 2)
 					{
-						if (cresamp_d > cresamp_f)
+						if (upfactor > downfactor)
 						{
 							do
 							{
@@ -645,7 +645,7 @@ namespace sampchg
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
-									filterpos64 = filterpos64 + cresamp_d;
+									filterpos64 = filterpos64 + upfactor;
 									rightpos64 = rightpos64 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -653,9 +653,9 @@ namespace sampchg
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								phase64 = phase64 + step64;
-								while (phase64 >= cresamp_d)
+								while (phase64 >= upfactor)
 								{
-									phase64 = phase64 - cresamp_d;
+									phase64 = phase64 - upfactor;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -672,7 +672,7 @@ namespace sampchg
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos64]);
 									tempd = tempd + (insamples[rightpos64] * dnbf[filterpos64]);
-									filterpos64 = filterpos64 + cresamp_d;
+									filterpos64 = filterpos64 + upfactor;
 									rightpos64 = rightpos64 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -682,7 +682,7 @@ namespace sampchg
 								phase64 = phase64 + step64;
 								while (phase64 < 0)
 								{
-									phase64 = phase64 + cresamp_d;
+									phase64 = phase64 + upfactor;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -700,11 +700,11 @@ namespace sampchg
 				}
 				else
 				{
-					step32 = cresamp_d - cresamp_f;
+					step32 = upfactor - downfactor;
 
 					if (hWavefmt[6] == 1)
 					{
-						if (cresamp_d > cresamp_f)
+						if (upfactor > downfactor)
 						{
 							do
 							{
@@ -713,15 +713,15 @@ namespace sampchg
 								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_d;
+									filterpos32 = filterpos32 + upfactor;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
-								while (phase32 >= cresamp_d)
+								while (phase32 >= upfactor)
 								{
-									phase32 = phase32 - cresamp_d;
+									phase32 = phase32 - upfactor;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -735,7 +735,7 @@ namespace sampchg
 								for (a = 0; a <= callnum; a++)
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_d;
+									filterpos32 = filterpos32 + upfactor;
 								}
 								outsamples[outpos] = tempc;
 								outpos = outpos + 1;
@@ -743,7 +743,7 @@ namespace sampchg
 								phase32 = phase32 + step32;
 								while (phase32 < 0)
 								{
-									phase32 = phase32 + cresamp_d;
+									phase32 = phase32 + upfactor;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -758,7 +758,7 @@ namespace sampchg
 					}
 					else if (hWavefmt[6] == 2)
 					{
-						if (cresamp_d > cresamp_f)
+						if (upfactor > downfactor)
 						{
 							do
 							{
@@ -770,7 +770,7 @@ namespace sampchg
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_d;
+									filterpos32 = filterpos32 + upfactor;
 									rightpos32 = rightpos32 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -778,9 +778,9 @@ namespace sampchg
 								outpos = outpos + 2;
 								inpos = inpos + 1;
 								phase32 = phase32 + step32;
-								while (phase32 >= cresamp_d)
+								while (phase32 >= upfactor)
 								{
-									phase32 = phase32 - cresamp_d;
+									phase32 = phase32 - upfactor;
 									inpos = inpos - 1;
 								}
 							} while (inpos < readbuffer);
@@ -797,7 +797,7 @@ namespace sampchg
 								{
 									tempc = tempc + (insamples[a + inpos] * dnbf[filterpos32]);
 									tempd = tempd + (insamples[rightpos32] * dnbf[filterpos32]);
-									filterpos32 = filterpos32 + cresamp_d;
+									filterpos32 = filterpos32 + upfactor;
 									rightpos32 = rightpos32 + 1;
 								}
 								outsamples[outpos] = tempc;
@@ -807,7 +807,7 @@ namespace sampchg
 								phase32 = phase32 + step32;
 								while (phase32 < 0)
 								{
-									phase32 = phase32 + cresamp_d;
+									phase32 = phase32 + upfactor;
 									inpos = inpos + 1;
 								}
 							} while (inpos < readbuffer);
@@ -890,26 +890,26 @@ namespace sampchg
 				// The history half starts as zeros, so the first outputs are the filter's response
 				// to silence. Writing starts at the first output whose centre tap meets the first
 				// real input. Example 160/147 with callnum 256: (24576-128)*160/147 = 26610.
-				a = (readbuffer - callnum / 2) * cresamp_d / cresamp_f;
+				a = (readbuffer - callnum / 2) * upfactor / downfactor;
 			}
 			else if (hWavefmt[6] == 2)
 			{
 				// Interleaved stereo stores two outputs per frame, so the count is taken from
 				// 49152 = 2*readbuffer. It is rounded down to even so writing starts on a left
 				// sample.
-				a = (49152 - callnum) * cresamp_d / cresamp_f;
+				a = (49152 - callnum) * upfactor / downfactor;
 				a = System.Convert.ToInt32(a / 2) * 2;
 			}
 			if (hWavefmt[6] == 1)
 			{
-				// lastindex is the last written index: a..lastindex holds inread frames times d/f.
+				// lastindex is the last written index: a..lastindex holds inread frames times upfactor/downfactor.
 				// Example 44100 frames at 160/147 gives 48000 samples from a.
-				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f) - 1u;
+				lastindex = (uint)a + (uint)((double)inread * (double)upfactor / downfactor) - 1u;
 			}
 			else if (hWavefmt[6] == 2)
 			{
 				// Doubled for interleaved left and right, so the last written sample is a right one.
-				lastindex = (uint)a + (uint)((double)inread * (double)cresamp_d / cresamp_f) * 2u - 1u;
+				lastindex = (uint)a + (uint)((double)inread * (double)upfactor / downfactor) * 2u - 1u;
 			}
 
 			if (RadioButton15.Checked)
