@@ -283,7 +283,7 @@ namespace sampchg
 			uint outestimate = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * upfactor / downfactor);
 
 			int filterlength = 0;
-			double tempb = 0;
+			double cutoff = 0;
 			int outformat = 0;
 			if (RadioButton12.Checked)
 			{
@@ -313,7 +313,7 @@ namespace sampchg
 			double tempa = 0;
 			double filtermax = 0;
 
-			// filtermax is the larger of upfactor and downfactor, so tempb = 1.0 puts the cutoff at the Nyquist of
+			// filtermax is the larger of upfactor and downfactor, so cutoff = 1.0 puts the cutoff at the Nyquist of
 			// the lower rate. When downsampling, taps are scaled by downfactor/upfactor so the kernel spans as
 			// many cycles of that cutoff. Example 147/160 with 256 gives 278.
 			if (upfactor > downfactor)
@@ -349,35 +349,35 @@ namespace sampchg
 					// Automatic cutoff sits below that Nyquist by a margin that grows with the
 					// window's factor (3.5, 5, 7, 9.5) and shrinks with more taps. Example
 					// 160/147, 256 taps, Hanning: 1 - 3.5*147/160/256 ≈ 0.9874.
-					tempb = 1 - System.Convert.ToDouble(3.5 * downfactor / upfactor / callnum);
+					cutoff = 1 - System.Convert.ToDouble(3.5 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton7.Checked | (RadioButton5.Checked & outformat == 16))
 				{
-					tempb = 1 - System.Convert.ToDouble(5.0 * downfactor / upfactor / callnum);
+					cutoff = 1 - System.Convert.ToDouble(5.0 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton8.Checked | (RadioButton5.Checked & outformat == 24))
 				{
-					tempb = 1 - System.Convert.ToDouble(7.0 * downfactor / upfactor / callnum);
+					cutoff = 1 - System.Convert.ToDouble(7.0 * downfactor / upfactor / callnum);
 				}
 				else if (RadioButton9.Checked | (RadioButton5.Checked & outformat == 32))
 				{
-					tempb = 1 - System.Convert.ToDouble(9.5 * downfactor / upfactor / callnum);
+					cutoff = 1 - System.Convert.ToDouble(9.5 * downfactor / upfactor / callnum);
 				}
 			}
 			else
 			{
-				tempb = System.Convert.ToDouble(TextBox7.Text);
+				cutoff = System.Convert.ToDouble(TextBox7.Text);
 			}
 
-			// The centre tap is the limit of sin(pi*a*tempb/filtermax)/(pi*a) at a = 0. Every tap
+			// The centre tap is the limit of sin(pi*a*cutoff/filtermax)/(pi*a) at a = 0. Every tap
 			// is scaled by upfactor, so each subset of taps spaced upfactor apart sums to about 1 and DC
 			// passes at unit gain.
-			dnbf[center] = tempb / filtermax * System.Convert.ToDouble(upfactor);
+			dnbf[center] = cutoff / filtermax * System.Convert.ToDouble(upfactor);
 
 			for (a = 1; a <= filterlength / 2; a++)
 			{
 				tempa = 3.141592653589793 * System.Convert.ToDouble(a);
-				dnbf[center + a] = Math.Sin(tempa * tempb / filtermax) / tempa * System.Convert.ToDouble(upfactor);
+				dnbf[center + a] = Math.Sin(tempa * cutoff / filtermax) / tempa * System.Convert.ToDouble(upfactor);
 				dnbf[center - a] = dnbf[center + a];
 			}
 			// The automatic window follows output depth: 8-bit Hanning, 16-bit 4-term, 24-bit
