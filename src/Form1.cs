@@ -228,11 +228,11 @@ namespace sampchg
 				mainexe = false;
 				return;
 			}
-			if (inrate > 10000000)
+			if (inrate > samplemax)
 			{
 				fs.Close();
 				Delegate_text4 fp = new Delegate_text4(txtout);
-				this.Invoke(fp, new object[] { infile + "のサンプリング周波数高すぎ" + System.Convert.ToString(inrate) + " 最大" + System.Convert.ToString(10000000) + " まで" + System.Environment.NewLine });
+				this.Invoke(fp, new object[] { infile + "のサンプリング周波数高すぎ" + System.Convert.ToString(inrate) + " 最大" + System.Convert.ToString(samplemax) + " まで" + System.Environment.NewLine });
 				mainexe = false;
 				return;
 			}
@@ -277,10 +277,9 @@ namespace sampchg
 				divisor = divisor + 1;
 			}
 
-			FileInfo fi2 = new FileInfo(infile);
 			// Estimated output count over all channels, used only for the progress bar: remaining
 			// bytes / bytes per sample * upfactor/downfactor.
-			uint outestimate = (uint)((((double)fi2.Length) - fs.Position) / (format >> 3) * upfactor / downfactor);
+			uint outestimate = (uint)((((double)fi.Length) - fs.Position) / (format >> 3) * upfactor / downfactor);
 
 			int filterlength = 0;
 			double cutoff = 0;
@@ -349,19 +348,19 @@ namespace sampchg
 					// Automatic cutoff sits below that Nyquist by a margin that grows with the
 					// window's factor (3.5, 5, 7, 9.5) and shrinks with more taps. Example
 					// 160/147, 256 taps, Hanning: 1 - 3.5*147/160/256 ≈ 0.9874.
-					cutoff = 1 - System.Convert.ToDouble(3.5 * downfactor / upfactor / callnum);
+					cutoff = 1 - 3.5 * downfactor / upfactor / callnum;
 				}
 				else if (RadioButton7.Checked | (RadioButton5.Checked & outformat == 16))
 				{
-					cutoff = 1 - System.Convert.ToDouble(5.0 * downfactor / upfactor / callnum);
+					cutoff = 1 - 5.0 * downfactor / upfactor / callnum;
 				}
 				else if (RadioButton8.Checked | (RadioButton5.Checked & outformat == 24))
 				{
-					cutoff = 1 - System.Convert.ToDouble(7.0 * downfactor / upfactor / callnum);
+					cutoff = 1 - 7.0 * downfactor / upfactor / callnum;
 				}
 				else if (RadioButton9.Checked | (RadioButton5.Checked & outformat == 32))
 				{
-					cutoff = 1 - System.Convert.ToDouble(9.5 * downfactor / upfactor / callnum);
+					cutoff = 1 - 9.5 * downfactor / upfactor / callnum;
 				}
 			}
 			else
@@ -372,12 +371,12 @@ namespace sampchg
 			// The centre tap is the limit of sin(pi*a*cutoff/filtermax)/(pi*a) at a = 0. Every tap
 			// is scaled by upfactor, so each subset of taps spaced upfactor apart sums to about 1 and DC
 			// passes at unit gain.
-			dnbf[center] = cutoff / filtermax * System.Convert.ToDouble(upfactor);
+			dnbf[center] = cutoff / filtermax * upfactor;
 
 			for (a = 1; a <= filterlength / 2; a++)
 			{
-				tempa = 3.141592653589793 * System.Convert.ToDouble(a);
-				dnbf[center + a] = Math.Sin(tempa * cutoff / filtermax) / tempa * System.Convert.ToDouble(upfactor);
+				tempa = Math.PI * a;
+				dnbf[center + a] = Math.Sin(tempa * cutoff / filtermax) / tempa * upfactor;
 				dnbf[center - a] = dnbf[center + a];
 			}
 			// The automatic window follows output depth: 8-bit Hanning, 16-bit 4-term, 24-bit
@@ -390,28 +389,28 @@ namespace sampchg
 				// nothing.
 				for (a = 0; a <= filterlength; a++)
 				{
-					dnbf[a] = dnbf[a] * (0.5 - 0.5 * Math.Cos(2 * 3.141592653589793 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)));
+					dnbf[a] = dnbf[a] * (0.5 - 0.5 * Math.Cos(2 * Math.PI * a / filterlength));
 				}
 			}
 			else if (RadioButton7.Checked | (RadioButton5.Checked & outformat == 16))
 			{//4term
 				for (a = 0; a <= filterlength; a++)
 				{
-					dnbf[a] = dnbf[a] * (0.363581926770761 - 0.489177437145017 * Math.Cos(2 * 3.141592653589793 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.136599513978692 * Math.Cos(4 * 3.141592653589793 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.01064112210553 * Math.Cos(6 * 3.141592653589793 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)));
+					dnbf[a] = dnbf[a] * (0.363581926770761 - 0.489177437145017 * Math.Cos(2 * Math.PI * a / filterlength) + 0.136599513978692 * Math.Cos(4 * Math.PI * a / filterlength) - 0.01064112210553 * Math.Cos(6 * Math.PI * a / filterlength));
 				}
 			}
 			else if (RadioButton8.Checked | (RadioButton5.Checked & outformat == 24))
 			{//7term
 				for (a = 0; a <= filterlength; a++)
 				{
-					dnbf[a] = dnbf[a] * (0.271220360585039 - 0.433444612327442 * Math.Cos(2 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.21800412289293 * Math.Cos(4 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.0657853432956061 * Math.Cos(6 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.0107618673053418 * Math.Cos(8 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.000770012710580827 * Math.Cos(10 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.0000136808830599292 * Math.Cos(12 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)));
+					dnbf[a] = dnbf[a] * (0.271220360585039 - 0.433444612327442 * Math.Cos(2 * 3.14159265358979 * a / filterlength) + 0.21800412289293 * Math.Cos(4 * 3.14159265358979 * a / filterlength) - 0.0657853432956061 * Math.Cos(6 * 3.14159265358979 * a / filterlength) + 0.0107618673053418 * Math.Cos(8 * 3.14159265358979 * a / filterlength) - 0.000770012710580827 * Math.Cos(10 * 3.14159265358979 * a / filterlength) + 0.0000136808830599292 * Math.Cos(12 * 3.14159265358979 * a / filterlength));
 				}
 			}
 			else if (RadioButton9.Checked | (RadioButton5.Checked & outformat == 32))
 			{//11term
 				for (a = 0; a <= filterlength; a++)
 				{
-					dnbf[a] = dnbf[a] * (0.215152750667981 - 0.373134835778525 * Math.Cos(2 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.242424335844666 * Math.Cos(4 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.116690759268921 * Math.Cos(6 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.0407742210587873 * Math.Cos(8 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.0100090450085292 * Math.Cos(10 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.00163980691736203 * Math.Cos(12 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.000165166082099714 * Math.Cos(14 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.00000888466316854148 * Math.Cos(16 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) - 0.000000193861711602905 * Math.Cos(18 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)) + 0.000000000848248559933047 * Math.Cos(20 * 3.14159265358979 * System.Convert.ToDouble(a) / System.Convert.ToDouble(filterlength)));
+					dnbf[a] = dnbf[a] * (0.215152750667981 - 0.373134835778525 * Math.Cos(2 * 3.14159265358979 * a / filterlength) + 0.242424335844666 * Math.Cos(4 * 3.14159265358979 * a / filterlength) - 0.116690759268921 * Math.Cos(6 * 3.14159265358979 * a / filterlength) + 0.0407742210587873 * Math.Cos(8 * 3.14159265358979 * a / filterlength) - 0.0100090450085292 * Math.Cos(10 * 3.14159265358979 * a / filterlength) + 0.00163980691736203 * Math.Cos(12 * 3.14159265358979 * a / filterlength) - 0.000165166082099714 * Math.Cos(14 * 3.14159265358979 * a / filterlength) + 0.00000888466316854148 * Math.Cos(16 * 3.14159265358979 * a / filterlength) - 0.000000193861711602905 * Math.Cos(18 * 3.14159265358979 * a / filterlength) + 0.000000000848248559933047 * Math.Cos(20 * 3.14159265358979 * a / filterlength));
 				}
 			}
 
@@ -494,7 +493,7 @@ namespace sampchg
 										// Example FF FF FF: -1<<8 = -256, +255 = -1. b is only
 										// scratch here; the output buffer was already sized from
 										// it.
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 3 + 1));
+										b = System.BitConverter.ToInt16(inbytes, a * 3 + 1);
 										b <<= 8;
 										b += inbytes[a * 3];
 										insamples[readbuffer + a] = b / 8388608.0;
@@ -535,12 +534,12 @@ namespace sampchg
 								case 24:
 									for (a = 0; a < i_read_a / 6; a++)
 									{
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 6 + 1));
+										b = System.BitConverter.ToInt16(inbytes, a * 6 + 1);
 										b <<= 8;
 										b += inbytes[a * 6];
 										insamples[readbuffer + a] = b / 8388608.0;
 
-										b = System.Convert.ToInt32(System.BitConverter.ToInt16(inbytes, a * 6 + 4));
+										b = System.BitConverter.ToInt16(inbytes, a * 6 + 4);
 										b <<= 8;
 										b += inbytes[a * 6 + 3];
 										insamples[73728 + a] = b / 8388608.0;
@@ -898,18 +897,18 @@ namespace sampchg
 				// 49152 = 2*readbuffer. It is rounded down to even so writing starts on a left
 				// sample.
 				a = (49152 - callnum) * upfactor / downfactor;
-				a = System.Convert.ToInt32(a / 2) * 2;
+				a = a / 2 * 2;
 			}
 			if (hWavefmt[6] == 1)
 			{
 				// lastindex is the last written index: a..lastindex holds inread frames times upfactor/downfactor.
 				// Example 44100 frames at 160/147 gives 48000 samples from a.
-				lastindex = (uint)a + (uint)((double)inread * (double)upfactor / downfactor) - 1u;
+				lastindex = (uint)a + (uint)((double)inread * upfactor / downfactor) - 1u;
 			}
 			else if (hWavefmt[6] == 2)
 			{
 				// Doubled for interleaved left and right, so the last written sample is a right one.
-				lastindex = (uint)a + (uint)((double)inread * (double)upfactor / downfactor) * 2u - 1u;
+				lastindex = (uint)a + (uint)((double)inread * upfactor / downfactor) * 2u - 1u;
 			}
 
 			if (RadioButton15.Checked)
@@ -956,7 +955,7 @@ namespace sampchg
 			temps[3] = (byte)70;
 			fs3.Write(temps, 0, 4);//"RIFF"
 
-			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a + 1L) + 36L;
+			l_read_a = outformat / 8 * (lastindex - a + 1L) + 36L;
 			temps = System.BitConverter.GetBytes(l_read_a);
 			fs3.Write(temps, 0, 4);
 
@@ -998,7 +997,7 @@ namespace sampchg
 			temps[2] = (byte)116;
 			temps[3] = (byte)97;
 			fs3.Write(temps, 0, 4);//"data"
-			l_read_a = System.Convert.ToInt64(outformat / 8) * (lastindex - a + 1L);
+			l_read_a = outformat / 8 * (lastindex - a + 1L);
 			temps = System.BitConverter.GetBytes(l_read_a);
 			fs3.Write(temps, 0, 4);
 
@@ -1189,7 +1188,7 @@ namespace sampchg
 			double mmacs = outpos * (callnum + 1.0) / mt / 1000000;
 
 			Delegate_text4 sp = new Delegate_text4(txtout);
-			this.Invoke(sp, new object[] { infile + " " + System.Convert.ToString(inrate) + "Hz ->" + System.Convert.ToString(TextBox3.Text) + "Hz " + mt.ToString("###0.00") + "sec  " + mmacs.ToString("###0.0") + "MMACS" + System.Environment.NewLine });
+			this.Invoke(sp, new object[] { infile + " " + System.Convert.ToString(inrate) + "Hz ->" + TextBox3.Text + "Hz " + mt.ToString("###0.00") + "sec  " + mmacs.ToString("###0.0") + "MMACS" + System.Environment.NewLine });
 			mainexe = false;
 		}
 		/// <summary>
