@@ -49,7 +49,7 @@ namespace sampchg.Tests
 		public void Pump(Func<bool> done, int minMs = 0)
 		{
 			var watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < minMs || !done())
+			while (!done() || watch.ElapsedMilliseconds < minMs)
 			{
 				Assert.True(watch.ElapsedMilliseconds < 120000, "timed out");
 				Application.DoEvents();
